@@ -280,7 +280,8 @@ namespace StatMentorNET
 			return m_ReportArray;
 		}
 			
-		private int m_lStartYear = 2002;
+		// The three years offered end with this one.
+		private int m_lStartYear = DateTime.Now.Year - 2;
 		
 
 		/// <summary>

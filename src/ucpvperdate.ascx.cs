@@ -30,6 +30,7 @@ namespace StatMentorNET
 			MyDatabase myDb = new MyDatabase();
 			oDataGrid.DataSource = myDb.GetPvPerDate(StartString, EndString);
 			oDataGrid.DataBind();
+			((System.Data.IDataReader)oDataGrid.DataSource).Close();
 		}
 
 		#region Web Form Designer generated code

@@ -30,6 +30,7 @@ namespace StatMentorNET
 			MyDatabase myDb = new MyDatabase();
 			oDataGrid.DataSource = myDb.GetVisitors(StartString, EndString);
 			oDataGrid.DataBind();
+			((System.Data.IDataReader)oDataGrid.DataSource).Close();
 		}
 
 		#region Web Form Designer generated code

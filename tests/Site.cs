@@ -35,7 +35,7 @@ namespace StatMentorNET.Tests
 		/// </summary>
 		public static long Scalar(string sql, string page)
 		{
-			using (MySqlConnection conn = new MySqlConnection(ConnectionString()))
+			using (MySqlConnection conn = new MySqlConnection(Setting("StatMentorConnString")))
 			{
 				conn.Open();
 				MySqlCommand cmd = conn.CreateCommand();
@@ -46,7 +46,7 @@ namespace StatMentorNET.Tests
 			}
 		}
 
-		private static string ConnectionString()
+		public static string Setting(string key)
 		{
 			DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 			while (!File.Exists(Path.Combine(dir.FullName, "src/Web.config")))
@@ -54,7 +54,7 @@ namespace StatMentorNET.Tests
 
 			XmlDocument config = new XmlDocument();
 			config.Load(Path.Combine(dir.FullName, "src/Web.config"));
-			return config.SelectSingleNode("//add[@key='StatMentorConnString']/@value").Value;
+			return config.SelectSingleNode("//add[@key='" + key + "']/@value").Value;
 		}
 	}
 }
