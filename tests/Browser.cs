@@ -54,6 +54,15 @@ namespace StatMentorNET.Tests
 			return m.Success ? int.Parse(m.Groups[1].Value) : 0;
 		}
 
+		/// <summary>
+		/// The name of the first button with the text that follows the given text on the page.
+		/// </summary>
+		public string Button(string after, string text)
+		{
+			string rest = Html.Substring(Html.IndexOf(after));
+			return Regex.Match(rest, "<input type=\"submit\" name=\"([^\"]*)\" value=\"" + text + "\"").Groups[1].Value;
+		}
+
 		private string Send(string url, string body)
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
