@@ -6,13 +6,6 @@ namespace StatMentorNET.Tests
 {
 	public class AdminTests
 	{
-		private static Browser LoggedIn()
-		{
-			Browser browser = new Browser();
-			browser.LogIn(Site.Setting("StatMentorPassword"));
-			return browser;
-		}
-
 		private static void ShowReport(Browser browser, string report)
 		{
 			browser.Post("__EVENTTARGET", "lbReport", "lbReport", report);
@@ -25,11 +18,13 @@ namespace StatMentorNET.Tests
 				"ddlYearEnd", end.Year.ToString(), "ddlMonthEnd", end.ToString("MMMM", CultureInfo.InvariantCulture), "ddlDayEnd", end.Day.ToString());
 		}
 
-		[Fact]
-		public void AdminPageWithoutLoginGoesToLogin()
+		[Theory]
+		[InlineData("admin.aspx")]
+		[InlineData("adminignore.aspx")]
+		public void AdminPagesWithoutLoginGoToLogin(string page)
 		{
 			Browser browser = new Browser();
-			browser.Get("admin.aspx");
+			browser.Get(page);
 			Assert.EndsWith("/adminlogin.aspx", browser.Url);
 		}
 
@@ -46,7 +41,7 @@ namespace StatMentorNET.Tests
 		[Fact]
 		public void RightPasswordReachesAdminWithThisYearSelected()
 		{
-			Browser browser = LoggedIn();
+			Browser browser = Browser.LoggedIn();
 			Assert.EndsWith("/admin.aspx", browser.Url);
 			string year = DateTime.Now.Year.ToString();
 			Assert.Contains("<option selected=\"selected\" value=\"" + year + "\">" + year + "</option>", browser.Html);
@@ -58,10 +53,10 @@ namespace StatMentorNET.Tests
 			string page = "http://report.example/" + Guid.NewGuid();
 			string referer = "http://link.example/" + Guid.NewGuid();
 			Site.Hit("?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer));
-			Browser browser = LoggedIn();
+			Browser browser = Browser.LoggedIn();
 
 			ShowReport(browser, "Visitors");
-			Assert.Equal(Site.Scalar("select sum(antal) from visitor where datum=@datum", null), browser.Cell(Site.Today));
+			Assert.Equal(Site.Scalar(Site.Visits, null), browser.Cell(Site.Today));
 			ShowReport(browser, "Pageviews per page");
 			Assert.Equal(1, browser.Cell(page));
 			ShowReport(browser, "Pageviews per date");
@@ -73,7 +68,7 @@ namespace StatMentorNET.Tests
 		[Fact]
 		public void EndBeforeStartIsRefused()
 		{
-			Browser browser = LoggedIn();
+			Browser browser = Browser.LoggedIn();
 			SetDates(browser, "Visitors", DateTime.Now, DateTime.Now.AddDays(-1));
 			Assert.Contains("Error setting date. Resetting", browser.Html);
 		}
@@ -83,7 +78,7 @@ namespace StatMentorNET.Tests
 		{
 			string page = "http://oneday.example/" + Guid.NewGuid();
 			Site.Hit("?page=" + Uri.EscapeDataString(page));
-			Browser browser = LoggedIn();
+			Browser browser = Browser.LoggedIn();
 			ShowReport(browser, "Pageviews per page");
 
 			SetDates(browser, "Pageviews per page", DateTime.Now, DateTime.Now);

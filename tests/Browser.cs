@@ -45,6 +45,13 @@ namespace StatMentorNET.Tests
 			Post("TextBox1", Site.Setting("StatMentorUserName"), "TextBox2", password, "Button1", "Log in");
 		}
 
+		public static Browser LoggedIn()
+		{
+			Browser browser = new Browser();
+			browser.LogIn(Site.Setting("StatMentorPassword"));
+			return browser;
+		}
+
 		/// <summary>
 		/// The number beside the first cell that holds text in the report shown, or 0.
 		/// </summary>

@@ -5,10 +5,7 @@ namespace StatMentorNET.Tests
 {
 	public class HitTests
 	{
-		private const string Visits = "select coalesce(sum(antal),0) from visitor where datum=@datum";
-		private const string PageViews = "select coalesce(sum(antal),0) from pageview where datum=@datum and page=@page";
 		private const string PageRows = "select count(*) from pageview where datum=@datum and page=@page";
-		private const string Referers = "select coalesce(sum(antal),0) from referer where datum=@datum and page=@page";
 		private const string RefererRows = "select count(*) from referer where datum=@datum and page=@page";
 
 		[Fact]
@@ -17,22 +14,22 @@ namespace StatMentorNET.Tests
 			string page = "http://counted.example/" + Guid.NewGuid();
 			string referer = "http://from.example/" + Guid.NewGuid();
 			string query = "?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer);
-			long visits = Site.Scalar(Visits, null);
+			long visits = Site.Scalar(Site.Visits, null);
 
 			byte[] gif = Site.Hit(query);
 
 			Assert.Equal("GIF", System.Text.Encoding.ASCII.GetString(gif, 0, 3));
 			Assert.Equal(1, BitConverter.ToInt16(gif, 6));
 			Assert.Equal(1, BitConverter.ToInt16(gif, 8));
-			Assert.Equal(visits + 1, Site.Scalar(Visits, null));
-			Assert.Equal(1, Site.Scalar(PageViews, page));
-			Assert.Equal(1, Site.Scalar(Referers, referer));
+			Assert.Equal(visits + 1, Site.Scalar(Site.Visits, null));
+			Assert.Equal(1, Site.Scalar(Site.PageViews, page));
+			Assert.Equal(1, Site.Scalar(Site.Referers, referer));
 
 			Site.Hit(query);
 
-			Assert.Equal(visits + 2, Site.Scalar(Visits, null));
-			Assert.Equal(2, Site.Scalar(PageViews, page));
-			Assert.Equal(2, Site.Scalar(Referers, referer));
+			Assert.Equal(visits + 2, Site.Scalar(Site.Visits, null));
+			Assert.Equal(2, Site.Scalar(Site.PageViews, page));
+			Assert.Equal(2, Site.Scalar(Site.Referers, referer));
 			Assert.Equal(1, Site.Scalar(PageRows, page));
 			Assert.Equal(1, Site.Scalar(RefererRows, referer));
 		}
@@ -41,13 +38,13 @@ namespace StatMentorNET.Tests
 		public void HitWithoutParametersCountsVisitAndUnknownPage()
 		{
 			string unknown = "unknown - user does not support JavaScript";
-			long visits = Site.Scalar(Visits, null);
-			long views = Site.Scalar(PageViews, unknown);
+			long visits = Site.Scalar(Site.Visits, null);
+			long views = Site.Scalar(Site.PageViews, unknown);
 
 			Site.Hit("");
 
-			Assert.Equal(visits + 1, Site.Scalar(Visits, null));
-			Assert.Equal(views + 1, Site.Scalar(PageViews, unknown));
+			Assert.Equal(visits + 1, Site.Scalar(Site.Visits, null));
+			Assert.Equal(views + 1, Site.Scalar(Site.PageViews, unknown));
 		}
 	}
 }

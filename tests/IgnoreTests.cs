@@ -6,14 +6,9 @@ namespace StatMentorNET.Tests
 {
 	public class IgnoreTests
 	{
-		private const string Visits = "select coalesce(sum(antal),0) from visitor where datum=@datum";
-		private const string PageViews = "select coalesce(sum(antal),0) from pageview where datum=@datum and page=@page";
-		private const string Referers = "select coalesce(sum(antal),0) from referer where datum=@datum and page=@page";
-
 		private static Browser IgnorePage()
 		{
-			Browser browser = new Browser();
-			browser.LogIn(Site.Setting("StatMentorPassword"));
+			Browser browser = Browser.LoggedIn();
 			browser.Get("adminignore.aspx");
 			return browser;
 		}
@@ -51,19 +46,11 @@ namespace StatMentorNET.Tests
 		private static long[] HitFrom(string referer)
 		{
 			string page = "http://page.example/" + Guid.NewGuid();
-			long visits = Site.Scalar(Visits, null);
-			long referers = Site.Scalar(Referers, referer);
+			long visits = Site.Scalar(Site.Visits, null);
+			long referers = Site.Scalar(Site.Referers, referer);
 			Site.Hit("?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer));
-			Assert.Equal(1, Site.Scalar(PageViews, page));
-			return new long[] { Site.Scalar(Visits, null) - visits, Site.Scalar(Referers, referer) - referers };
-		}
-
-		[Fact]
-		public void IgnorePageWithoutLoginGoesToLogin()
-		{
-			Browser browser = new Browser();
-			browser.Get("adminignore.aspx");
-			Assert.EndsWith("/adminlogin.aspx", browser.Url);
+			Assert.Equal(1, Site.Scalar(Site.PageViews, page));
+			return new long[] { Site.Scalar(Site.Visits, null) - visits, Site.Scalar(Site.Referers, referer) - referers };
 		}
 
 		[Fact]

@@ -17,6 +17,10 @@ namespace StatMentorNET.Tests
 	{
 		public const string Root = "http://localhost/";
 
+		public const string Visits = "select coalesce(sum(antal),0) from visitor where datum=@datum";
+		public const string PageViews = "select coalesce(sum(antal),0) from pageview where datum=@datum and page=@page";
+		public const string Referers = "select coalesce(sum(antal),0) from referer where datum=@datum and page=@page";
+
 		public static string Today
 		{
 			get { return DateTime.Now.ToString("yyyy-MM-dd"); }

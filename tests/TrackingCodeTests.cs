@@ -16,8 +16,7 @@ namespace StatMentorNET.Tests
 		[Fact]
 		public void GenerateHtmlShowsTheTrackingCode()
 		{
-			Browser browser = new Browser();
-			browser.LogIn(Site.Setting("StatMentorPassword"));
+			Browser browser = Browser.LoggedIn();
 			browser.Post("Button1", "Generate HTML");
 
 			Assert.Contains(HitUrl, TextArea(browser.Html));
