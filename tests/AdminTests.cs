@@ -52,7 +52,7 @@ namespace StatMentorNET.Tests
 		{
 			string page = "http://report.example/" + Guid.NewGuid();
 			string referer = "http://link.example/" + Guid.NewGuid();
-			Site.Hit("?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer));
+			Site.Hit(page, referer);
 			Browser browser = Browser.LoggedIn();
 
 			ShowReport(browser, "Visitors");
@@ -77,7 +77,7 @@ namespace StatMentorNET.Tests
 		public void OneDayRangeShowsThatDaysRowsOnly()
 		{
 			string page = "http://oneday.example/" + Guid.NewGuid();
-			Site.Hit("?page=" + Uri.EscapeDataString(page));
+			Site.Hit(page, "");
 			Browser browser = Browser.LoggedIn();
 			ShowReport(browser, "Pageviews per page");
 

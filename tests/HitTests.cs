@@ -13,10 +13,9 @@ namespace StatMentorNET.Tests
 		{
 			string page = "http://counted.example/" + Guid.NewGuid();
 			string referer = "http://from.example/" + Guid.NewGuid();
-			string query = "?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer);
 			long visits = Site.Scalar(Site.Visits, null);
 
-			byte[] gif = Site.Hit(query);
+			byte[] gif = Site.Hit(page, referer);
 
 			Assert.Equal("GIF", System.Text.Encoding.ASCII.GetString(gif, 0, 3));
 			Assert.Equal(1, BitConverter.ToInt16(gif, 6));
@@ -25,7 +24,7 @@ namespace StatMentorNET.Tests
 			Assert.Equal(1, Site.Scalar(Site.PageViews, page));
 			Assert.Equal(1, Site.Scalar(Site.Referers, referer));
 
-			Site.Hit(query);
+			Site.Hit(page, referer);
 
 			Assert.Equal(visits + 2, Site.Scalar(Site.Visits, null));
 			Assert.Equal(2, Site.Scalar(Site.PageViews, page));

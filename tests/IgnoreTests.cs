@@ -48,7 +48,7 @@ namespace StatMentorNET.Tests
 			string page = "http://page.example/" + Guid.NewGuid();
 			long visits = Site.Scalar(Site.Visits, null);
 			long referers = Site.Scalar(Site.Referers, referer);
-			Site.Hit("?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer));
+			Site.Hit(page, referer);
 			Assert.Equal(1, Site.Scalar(Site.PageViews, page));
 			return new long[] { Site.Scalar(Site.Visits, null) - visits, Site.Scalar(Site.Referers, referer) - referers };
 		}

@@ -34,6 +34,11 @@ namespace StatMentorNET.Tests
 			}
 		}
 
+		public static byte[] Hit(string page, string referer)
+		{
+			return Hit("?page=" + Uri.EscapeDataString(page) + "&referer=" + Uri.EscapeDataString(referer));
+		}
+
 		/// <summary>
 		/// Runs a query that names today as @datum and the page as @page.
 		/// </summary>
