@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts MariaDB, makes the database on the first start, builds the site and serves src/ at
-# http://localhost/ with fastcgi-mono-server4 behind nginx. Run again, it leaves a working site.
+# http://localhost/ with fastcgi-mono-server4 behind nginx, and once more as the virtual directory
+# http://localhost/stat/. Run again, it leaves a working site.
 set -eu
 cd "$(dirname "$0")"
 DIR=$(pwd)
@@ -15,7 +16,7 @@ mysql statmentor < schema.sql
 dotnet build src
 
 if ! { [ -f run/fastcgi.pid ] && kill -0 "$(cat run/fastcgi.pid)" 2>/dev/null; }; then
-	nohup fastcgi-mono-server4 /applications=/:"$DIR/src/" /socket=tcp:127.0.0.1:9123 \
+	nohup fastcgi-mono-server4 /applications=/:"$DIR/src/",/stat:"$DIR/src/" /socket=tcp:127.0.0.1:9123 \
 		> run/fastcgi.log 2>&1 &
 	echo $! > run/fastcgi.pid
 fi

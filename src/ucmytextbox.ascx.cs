@@ -26,10 +26,10 @@ namespace StatMentorNET
 			sTemp += "var nIndex = now.getTime(); \n";
 			sTemp += "document.write('<img height=1 width=1 border=0 src=\"');\n";
 			String sImgUrl = "http://" + Request["SERVER_NAME"];
-			// An application at the site root has ApplicationPath "/", so the path is appended
-			// only for virtual directories.
+			// ApplicationPath begins with "/". An application at the site root has "/" alone, so the
+			// path is appended only for virtual directories.
 			if (Request.ApplicationPath.Length > 1)
-				sImgUrl += ("/" + Request.ApplicationPath);
+				sImgUrl += Request.ApplicationPath;
 			// The URL string ends with a quote that closes the JavaScript literal written by the
 			// next line.
 			sImgUrl += "/statmentorhit.aspx?p=garradex.example&page='";
@@ -48,7 +48,7 @@ namespace StatMentorNET
 			// unknown page.
 			sImgUrl = "http://" + Request["SERVER_NAME"];
 			if (Request.ApplicationPath.Length > 1)
-				sImgUrl += ("/" + Request.ApplicationPath);
+				sImgUrl += Request.ApplicationPath;
 			sImgUrl += "/statmentorhit.aspx";
 			sTemp += "<img height=0 width=0 src='" + sImgUrl + "'>\n";
 			sTemp += "</noscript>\n";

@@ -32,5 +32,15 @@ namespace StatMentorNET.Tests
 			Assert.Contains(HitUrl, TextArea(browser.Html));
 			Assert.Contains("href=\"adminlogin.aspx\"", browser.Html);
 		}
+
+		[Fact]
+		public void TrackingCodeInAVirtualDirectoryNamesItsPath()
+		{
+			Browser browser = new Browser();
+			browser.Get("stat/WebForm1.aspx");
+
+			Assert.Contains("http://localhost/stat/statmentorhit.aspx?p=garradex.example&page=", TextArea(browser.Html));
+			Assert.Contains("src='http://localhost/stat/statmentorhit.aspx'", TextArea(browser.Html));
+		}
 	}
 }
