@@ -48,13 +48,14 @@ namespace StatMentorNET {
 
 			// create a empty image that is returned to the client
 			Bitmap pBitmap = new Bitmap(1, 1);
-			// The Graphics object is never used or disposed; only the bitmap is disposed.
+			// The Graphics object is never used; it is disposed with the bitmap.
 			Graphics pGraphics = Graphics.FromImage(pBitmap);
 
 			// save/write bitmap to client
 			pBitmap.Save( Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif );
 
 			// free recources
+			pGraphics.Dispose();
 			pBitmap.Dispose();
 			
 			// Ending the response stops the page from rendering its markup after the GIF bytes.
