@@ -36,11 +36,17 @@ namespace StatMentorNET
 				System.Data.OleDb.OleDbConnection conn;
 				conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 				conn.Open();
-				System.Data.OleDb.OleDbDataAdapter odbDa = new System.Data.OleDb.OleDbDataAdapter("select * from sitestoignore", conn);
-					
 				DataSet ds = new DataSet();
-				odbDa.Fill(ds, "sitestoignore");
-				conn.Close();
+				try
+				{
+					System.Data.OleDb.OleDbDataAdapter odbDa = new System.Data.OleDb.OleDbDataAdapter("select * from sitestoignore", conn);
+					
+					odbDa.Fill(ds, "sitestoignore");
+				}
+				finally
+				{
+					conn.Close();
+				}
 				
 				// lägg upp i cacheminnet sedan
 				dv = new DataView(ds.Tables["sitestoignore"]);
@@ -84,31 +90,37 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
+			try
+			{
+				System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 			
-			// check if we have an entry for today
-			cmd.CommandText = "select count(*) from visitor where datum=?";
-			// Dates are stored as yyyy-MM-dd text, which lets the report queries compare ranges as
-			// strings.
-			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-			int rows = (int)cmd.ExecuteScalar();
-
-			cmd = conn.CreateCommand();
-
-			if( rows == 0)
-			{
-				cmd.CommandText = "insert into visitor(datum,antal) values(?,?)";
+				// check if we have an entry for today
+				cmd.CommandText = "select count(*) from visitor where datum=?";
+				// Dates are stored as yyyy-MM-dd text, which lets the report queries compare ranges as
+				// strings.
 				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-				cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1;
-			}
-			else
-			{
-				cmd.CommandText = "update visitor set antal=antal+1 where datum = ?";
-				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-			}
+				int rows = (int)cmd.ExecuteScalar();
 
-			cmd.ExecuteNonQuery();
-			conn.Close();
+				cmd = conn.CreateCommand();
+
+				if( rows == 0)
+				{
+					cmd.CommandText = "insert into visitor(datum,antal) values(?,?)";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+					cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1;
+				}
+				else
+				{
+					cmd.CommandText = "update visitor set antal=antal+1 where datum = ?";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+				}
+
+				cmd.ExecuteNonQuery();
+			}
+			finally
+			{
+				conn.Close();
+			}
 		}
 
 		/// <summary>
@@ -211,35 +223,40 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
-			
-			// Are to page views in the same day - if so, then use
-			// that record and add a new if not
-			cmd.CommandText = "select count(*) from referer where datum=? and page=?";
-			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-			cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
-			
-			int rows = (int)cmd.ExecuteScalar();
-
-			cmd = conn.CreateCommand();
-
-			if( rows == 0)
+			try
 			{
-				cmd.CommandText = "insert into referer(datum,page,antal) values(?,?,?)";
+				System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
+			
+				// Are to page views in the same day - if so, then use
+				// that record and add a new if not
+				cmd.CommandText = "select count(*) from referer where datum=? and page=?";
 				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
 				cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
-				cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1L;
+			
+				int rows = (int)cmd.ExecuteScalar();
+
+				cmd = conn.CreateCommand();
+
+				if( rows == 0)
+				{
+					cmd.CommandText = "insert into referer(datum,page,antal) values(?,?,?)";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+					cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+					cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1L;
+				}
+				else
+				{
+					cmd.CommandText = "update referer set antal=antal+1 where datum = ? and page=?";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+					cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+				}
+
+				cmd.ExecuteNonQuery();
 			}
-			else
+			finally
 			{
-				cmd.CommandText = "update referer set antal=antal+1 where datum = ? and page=?";
-				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-				cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+				conn.Close();
 			}
-
-			cmd.ExecuteNonQuery();
-
-			conn.Close();
 
 		}
 
@@ -254,34 +271,39 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
+			try
+			{
+				System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 			
-			// Are to page views in the same day - if so, then use
-			// that record and add a new if not
-			cmd.CommandText = "select count(*) from pageview where datum=? and page=?";
-			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-			cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
-			int rows = (int)cmd.ExecuteScalar();
-
-			cmd = conn.CreateCommand();
-
-			if( rows == 0)
-			{
-				cmd.CommandText = "insert into pageview(datum,page,antal) values(?,?,?)";
+				// Are to page views in the same day - if so, then use
+				// that record and add a new if not
+				cmd.CommandText = "select count(*) from pageview where datum=? and page=?";
 				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
 				cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
-				cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1;
+				int rows = (int)cmd.ExecuteScalar();
+
+				cmd = conn.CreateCommand();
+
+				if( rows == 0)
+				{
+					cmd.CommandText = "insert into pageview(datum,page,antal) values(?,?,?)";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+					cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+					cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1;
+				}
+				else
+				{
+					cmd.CommandText = "update pageview set antal=antal+1 where datum = ? and page=?";
+					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
+					cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+				}
+
+				cmd.ExecuteNonQuery();
 			}
-			else
+			finally
 			{
-				cmd.CommandText = "update pageview set antal=antal+1 where datum = ? and page=?";
-				cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
-				cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
+				conn.Close();
 			}
-
-			cmd.ExecuteNonQuery();
-
-			conn.Close();
 		}
 
 		/// <summary>
