@@ -54,11 +54,10 @@ namespace StatMentorNET
 		/// </summary>
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
-			string strEntryPass = ConfigurationSettings.AppSettings["StatMentorUserName"];
-			string strEntryKey = ConfigurationSettings.AppSettings["StatMentorPassword"];
+			string strUserName = ConfigurationSettings.AppSettings["StatMentorUserName"];
+			string strPassword = ConfigurationSettings.AppSettings["StatMentorPassword"];
 	
-            // strEntryPass holds the StatMentorUserName setting and is compared with TextBox1.
-            if (strEntryPass == TextBox1.Text && strEntryKey == TextBox2.Text)
+            if (strUserName == TextBox1.Text && strPassword == TextBox2.Text)
 				{
 				Session["login"] = 1;
 				Response.Redirect("admin.aspx");
