@@ -59,16 +59,16 @@ namespace StatMentorNET
             {
 				DataRow rw = dv.Table.Rows[i];
 
-				string str2 = (string)rw["site"];
+				string sSite = (string)rw["site"];
 
-				if( sPage.Length >= str2.Length)
+				if( sPage.Length >= sSite.Length)
 				{
-					string s3 = sPage.Substring(0, str2.Length);
+					string sPageStart = sPage.Substring(0, sSite.Length);
 
-					s3 = s3.ToUpper();
-					str2 = str2.ToUpper();
+					sPageStart = sPageStart.ToUpper();
+					sSite = sSite.ToUpper();
 
-					int ret = str2.CompareTo(s3);
+					int ret = sSite.CompareTo(sPageStart);
 
 					if( ret == 0)
 						return false;
