@@ -135,8 +135,6 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbDataReader reader;
-			
 			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 			
 			// max(fldAuto) gives each grouped row a key value.
@@ -144,9 +142,7 @@ namespace StatMentorNET
 			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = sStart;
 			cmd.Parameters.Add("@datum2", System.Data.OleDb.OleDbType.VarChar, 10).Value = sEnd;
 
-			reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-			return (IDataReader)reader;			
+			return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		public IDataReader GetVisitors(string sStart, string sEnd)
@@ -157,17 +153,13 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbDataReader reader;
-			
 			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 
 			cmd.CommandText = "select max(fldAuto) as fldAuto,datum,sum(antal) as visitors from visitor where datum>=? and datum <=? group by datum order by datum";
 			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = sStart;
 			cmd.Parameters.Add("@datum2", System.Data.OleDb.OleDbType.VarChar, 10).Value = sEnd;
 
-			reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-			return (IDataReader)reader;			
+			return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		public IDataReader GetPvPerDate(string sStart, string sEnd)
@@ -178,17 +170,13 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbDataReader reader;
-			
 			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 			
 			cmd.CommandText = "select max(fldAuto) as fldAuto,datum,sum(antal) as pageviews from pageview where datum>=? and datum <=? group by datum order by datum";
 			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = sStart;
 			cmd.Parameters.Add("@datum2", System.Data.OleDb.OleDbType.VarChar, 10).Value = sEnd;
 
-			reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-			return (IDataReader)reader;			
+			return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		public IDataReader GetPvPerPage(string sStart, string sEnd)
@@ -199,17 +187,13 @@ namespace StatMentorNET
 			conn = new System.Data.OleDb.OleDbConnection(GetConnectionString());
 			conn.Open();
 
-			System.Data.OleDb.OleDbDataReader reader;
-			
 			System.Data.OleDb.OleDbCommand cmd = conn.CreateCommand();
 			
 			cmd.CommandText = "select max(fldAuto) as fldAuto,page,sum(antal) as pageviews from pageview where datum>=? and datum <=? group by page order by page";
 			cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = sStart;
 			cmd.Parameters.Add("@datum2", System.Data.OleDb.OleDbType.VarChar, 10).Value = sEnd;
 
-			reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-			return (IDataReader)reader;			
+			return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		/// <summary>
@@ -242,7 +226,7 @@ namespace StatMentorNET
 					cmd.CommandText = "insert into referer(datum,page,antal) values(?,?,?)";
 					cmd.Parameters.Add("@datum", System.Data.OleDb.OleDbType.VarChar, 10).Value = DateTime.Now.ToString("yyyy-MM-dd");
 					cmd.Parameters.Add("@page", System.Data.OleDb.OleDbType.VarChar, 255).Value = sPage;
-					cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1L;
+					cmd.Parameters.Add("@antal", System.Data.OleDb.OleDbType.Integer).Value = 1;
 				}
 				else
 				{
