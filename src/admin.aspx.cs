@@ -96,9 +96,9 @@ namespace StatMentorNET
 		private int GetMonthIndex( string strName)
 		{
 			// This fills m_MonthArray if needed; the loop below reads that field directly.
-			ICollection colMonths = GetMonths();
+			GetMonths();
 
-			for( int i=0; i < 12; i++)
+			for( int i=0; i < m_MonthArray.Count; i++)
 			{
 				string strMonthName = (string)m_MonthArray[i];
 
