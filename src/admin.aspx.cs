@@ -214,8 +214,7 @@ namespace StatMentorNET
 			strTemp = strTemp.Substring( 0, 4);
 			// The result is an offset from m_lStartYear and indexes GetYears. A year before the
 			// start year gives a negative value.
-			int val = Convert.ToInt16(strTemp)-m_lStartYear;
-			return val;
+			return Convert.ToInt16(strTemp)-m_lStartYear;
 
 		}
 
