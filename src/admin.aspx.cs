@@ -212,9 +212,9 @@ namespace StatMentorNET
 	
 
 			strTemp = strTemp.Substring( 0, 4);
-			// The result is an offset from m_lStartYear and indexes GetYears. A year before the
+			// The result is an offset from m_nStartYear and indexes GetYears. A year before the
 			// start year gives a negative value.
-			return Convert.ToInt16(strTemp)-m_lStartYear;
+			return Convert.ToInt16(strTemp)-m_nStartYear;
 
 		}
 
@@ -236,8 +236,8 @@ namespace StatMentorNET
 			{
 				m_YearArray = new ArrayList();
 
-				// Only three years are offered: m_lStartYear and the two after it.
-				for( int i=m_lStartYear; i < m_lStartYear+3; i++)
+				// Only three years are offered: m_nStartYear and the two after it.
+				for( int i=m_nStartYear; i < m_nStartYear+3; i++)
 					m_YearArray.Add(i.ToString());
 			}
 			return m_YearArray;
@@ -280,7 +280,7 @@ namespace StatMentorNET
 		}
 			
 		// The three years offered end with this one.
-		private int m_lStartYear = DateTime.Now.Year - 2;
+		private int m_nStartYear = DateTime.Now.Year - 2;
 		
 
 		/// <summary>
