@@ -83,7 +83,7 @@ namespace StatMentorNET
 			// matches no stored row, so the table starts empty.
 			if ((string)ViewState["Operation"] != "List")
 			{
-				strSqlExt = (string)oDataGrid.DataKeyField.ToString() + "=";
+				strSqlExt = oDataGrid.DataKeyField + "=";
 				if (oDataGrid.EditItemIndex == -1)
 					strSqlExt += "-1";
 				else
@@ -147,7 +147,7 @@ namespace StatMentorNET
 
 			string strSql;
 
-			strSql = "select * from sitestoignore where " + oDataGrid.DataKeyField.ToString()
+			strSql = "select * from sitestoignore where " + oDataGrid.DataKeyField
 				+ "=" + oDataGrid.DataKeys[oDataGrid.EditItemIndex].ToString();
 
 			// open db
